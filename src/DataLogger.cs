@@ -12,7 +12,7 @@ namespace ROVMS
         /// Config.Datalogpath do not move the logs.
         /// </summary>
         private static string datalogpath = Config.Datalogpath;
-        private static string eventlogpath = Config.Datalogpath + "\\Events";
+        private static string eventlogpath = Path.Combine(Config.Datalogpath, "Events");
 
         private FileStream logstream = null;
         private int logginghour = 0;
@@ -39,7 +39,7 @@ namespace ROVMS
 
             if (logstream == null)
             {
-                logstream = new FileStream(datalogpath + "\\" + logname + ".txt", FileMode.OpenOrCreate);
+                logstream = new FileStream(Path.Combine(datalogpath, logname + ".txt"), FileMode.OpenOrCreate);
                 String Firstline = "Time;TW Magnitude;TW Angle;AW Magnitude;AW Angle" + _newline;
                 Byte[] firstline = (new UTF8Encoding(true)).GetBytes(Firstline);
                 logstream.Write(firstline, 0, firstline.Length);
@@ -79,7 +79,7 @@ namespace ROVMS
 
             if (eventstream == null)
             {
-                eventstream = new FileStream(eventlogpath + "\\" + logname + ".txt", FileMode.OpenOrCreate);
+                eventstream = new FileStream(Path.Combine(eventlogpath, logname + ".txt"), FileMode.OpenOrCreate);
                 String Firstline = "Time;Event" + _newline;
                 Byte[] firstline = (new UTF8Encoding(true)).GetBytes(Firstline);
                 eventstream.Write(firstline, 0, firstline.Length);

@@ -1,0 +1,7 @@
+namespace ROVMS
+{
+    static class Config
+    {
+        public static string Datalogpath = "Logs";
+    }
+}
