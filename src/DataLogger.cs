@@ -40,8 +40,7 @@ namespace ROVMS
             if (logstream == null)
             {
                 logstream = new FileStream(Path.Combine(datalogpath, logname + ".txt"), FileMode.OpenOrCreate);
-                String Firstline = "Time;TW Magnitude;TW Angle;AW Magnitude;AW Angle" + _newline;
-                Byte[] firstline = (new UTF8Encoding(true)).GetBytes(Firstline);
+                Byte[] firstline = (new UTF8Encoding(true)).GetBytes("Time;TW Magnitude;TW Angle;AW Magnitude;AW Angle" + _newline);
                 logstream.Write(firstline, 0, firstline.Length);
                 logginghour = now.Hour;
             }
@@ -80,8 +79,7 @@ namespace ROVMS
             if (eventstream == null)
             {
                 eventstream = new FileStream(Path.Combine(eventlogpath, logname + ".txt"), FileMode.OpenOrCreate);
-                String Firstline = "Time;Event" + _newline;
-                Byte[] firstline = (new UTF8Encoding(true)).GetBytes(Firstline);
+                Byte[] firstline = (new UTF8Encoding(true)).GetBytes("Time;Event" + _newline);
                 eventstream.Write(firstline, 0, firstline.Length);
                 eventlogginghour = now.Hour;
             }
